@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+
+namespace pdf2html
+{
+    public class CommanderArgs : List<CommanderArg>
+    {
+        public CommanderArgs()
+        {
+
+        }
+        
+    }
+
+}
