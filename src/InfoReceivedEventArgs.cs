@@ -11,4 +11,8 @@ namespace pdf2html
 
         }
     }
+
+    public delegate void ErrorReceivedEventHandler(object sender, InfoReceivedEventArgs e);
+
+    public delegate void ExitEventHandler(object sender, InfoReceivedEventArgs e);
 }
