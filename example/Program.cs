@@ -38,7 +38,7 @@ namespace pdf2html
             }
             Console.WriteLine("args: " + cmd.getArgsLine());
 
-            // both streams end with a null line, then the exit
+            // wait for the exit and for each stream's end (a null line), in whatever order they come
             CountdownEvent ends = new CountdownEvent(3);
             cmd.OutputLineReceived += (s, e) => { if (e.LineText == null) ends.Signal(); else Console.WriteLine("out: " + e.LineText); };
             cmd.ErrorLineReceived += (s, e) => { if (e.LineText == null) ends.Signal(); else Console.WriteLine("err: " + e.LineText); };
