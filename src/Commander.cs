@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace pdf2html
@@ -106,11 +107,16 @@ namespace pdf2html
             this.cmdProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             this.cmdProcess.StartInfo.CreateNoWindow = true;
 
+            int ends = 0;
             this.cmdProcess.Exited += (sender, e) =>
             {
                 InfoReceivedEventArgs args = new InfoReceivedEventArgs();
                 
                 this.OnCmdExited(args);
+                if (Interlocked.Increment(ref ends) == 3)
+                {
+                    ((Process)sender).Dispose();
+                }
             };
             
             this.cmdProcess.OutputDataReceived += (sender, e) =>
@@ -118,6 +124,10 @@ namespace pdf2html
                 InfoReceivedEventArgs args = new InfoReceivedEventArgs();
                 args.LineText = e.Data;
                 this.OnOutputLineReceived(args);
+                if (e.Data == null && Interlocked.Increment(ref ends) == 3)
+                {
+                    ((Process)sender).Dispose();
+                }
             };
             
             this.cmdProcess.ErrorDataReceived += (sender, e) =>
@@ -125,6 +135,10 @@ namespace pdf2html
                 InfoReceivedEventArgs args = new InfoReceivedEventArgs();
                 args.LineText = e.Data;
                 this.OnErrorLineReceived(args);
+                if (e.Data == null && Interlocked.Increment(ref ends) == 3)
+                {
+                    ((Process)sender).Dispose();
+                }
             };
 
             this.cmdProcess.StartInfo.UseShellExecute = false;
