@@ -110,9 +110,7 @@ namespace pdf2html
             int ends = 0;
             this.cmdProcess.Exited += (sender, e) =>
             {
-                InfoReceivedEventArgs args = new InfoReceivedEventArgs();
-                
-                this.OnCmdExited(args);
+                this.OnCmdExited(new InfoReceivedEventArgs());
                 if (Interlocked.Increment(ref ends) == 3)
                 {
                     ((Process)sender).Dispose();
