@@ -100,7 +100,7 @@ namespace pdf2html
             this.cmdProcess = new Process();
             this.cmdProcess.StartInfo.FileName = Environment.SystemDirectory + @"\cmd.exe";
             this.cmdProcess.StartInfo.WorkingDirectory = this.cmdPath;
-            this.cmdProcess.StartInfo.Arguments = "/C"+new System.IO.FileInfo(this.cmdExe).Name+" " +this.getArgsLine();
+            this.cmdProcess.StartInfo.Arguments = "/C"+new FileInfo(this.cmdExe).Name+" " +this.getArgsLine();
             this.cmdProcess.EnableRaisingEvents = true;
             this.cmdProcess.StartInfo.RedirectStandardOutput = true;
             this.cmdProcess.StartInfo.RedirectStandardError = true;
